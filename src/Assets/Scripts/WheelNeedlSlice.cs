@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class WNeedlSlice : MonoBehaviour
+{
+
+
+
+
+	// Use this for initialization
+	void Start ()
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+
+	}
+	
+		    void OnTriggerEnter2D(Collider2D other)
+    {
+		
+
+
+		if (other.tag=="Slice")
+		{
+			GameObject.Find("BottomBar").transform.FindChild("Wheel").FindChild("WheelIn").GetComponent<WheelTurns>().WheelSlice=other.name;
+		}
+    }
+
+}
