@@ -51,6 +51,8 @@ public class PackMenu : MonoBehaviour {
             GameObject.Find("Game").transform.FindChild("Bg2").gameObject.SetActive(false);
         SetLang();
         SubSettingsSet();
+        SetPackItem();
+        StartCoroutine(GemProgressAnim());
         if (PlayerPrefs.GetInt("BtnFace") == 1)
         {
             GameObject.Find("Game").transform.FindChild("JoinPopUp").FindChild("List").FindChild("ListGrup").FindChild("FbLike").FindChild("Btn").GetComponent<Button>().enabled = false;

@@ -159,8 +159,8 @@ public class PackItem : MonoBehaviour
 				GameObject.Find("GameEnter").transform.FindChild("Middle").FindChild("Item1").FindChild("Value").GetComponent<Text>().text=SharedCls.PlayQuestCount+"/"+SharedCls.PlayMaxQuest;
 				GameObject.Find("GameEnter").transform.FindChild("Middle").FindChild("Item2").FindChild("Title").GetComponent<Text>().text=SharedCls.LangStr[34];
 		
-				GameObject.Find("GameEnter").transform.FindChild("Top").FindChild("Board").GetComponent<GameEnterBoard>().Title=SharedCls.PlayPackQuest.Split('|')[0];
-				GameObject.Find("GameEnter").transform.FindChild("Top").FindChild("Board").GetComponent<GameEnterBoard>().StartTitleText();
+				GameObject.Find("GameEnter").transform.FindChild("Top").FindChild("Board").GetComponent<TextBoard>().Title=SharedCls.PlayPackQuest.Split('|')[0];
+				GameObject.Find("GameEnter").transform.FindChild("Top").FindChild("Board").GetComponent<TextBoard>().StartTitleText();
 		
 				if(SharedCls.PlayPackData == string.Empty)
 				{

@@ -31,16 +31,29 @@ public class TimeBar : MonoBehaviour
 
 		if(TimeStartStatus)
 		{
+			Seconds = TimeSecond - (Time.time - StartTime);
+			ResimGuncelle(Seconds);
+			if(Seconds <= 0)
+			{
+				StopTime();
+				EventAction("TimeUp", gameObject);
+			}
 		}
 		
 	}
 	
 	public void PlayTime()
 	{		
+		StartTime = Time.time;
+		Seconds = TimeSecond;
+		SaniyeYedek = -1;
+		TimeStartStatus = true;
+		ResimGuncelle(Seconds);
 	}
 	
 	public void StopTime()
 	{
+		TimeStartStatus = false;
 	}
 	
 
@@ -57,5 +70,15 @@ public class TimeBar : MonoBehaviour
 	
 	public void ResimGuncelle(float pFloat)
 	{
+		if(pFloat < 0)
+			pFloat = 0;
+		if(TimeSecond > 0)
+			transform.FindChild("Bar").GetComponent<Image>().fillAmount = pFloat / TimeSecond;
+		int TmpSaniye = Mathf.CeilToInt(pFloat);
+		if(TmpSaniye != SaniyeYedek)
+		{
+			SaniyeYedek = TmpSaniye;
+			transform.FindChild("Txt").GetComponent<Text>().text = "" + TmpSaniye;
+		}
 	}
 }

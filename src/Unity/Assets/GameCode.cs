@@ -151,7 +151,7 @@ public class GameCode : MonoBehaviour
         {
             GameObject Grp = GameObject.Find("StoreGrp");
             Grp.SetActive(false);
-            Grp.SetActive(false);
+            Grp.SetActive(true);
             GameObject.Find("StoreGrp").transform.FindChild("List").transform.localPosition = new Vector3(0, 0, 0);
             GameObject.Find("StoreGrp").transform.FindChild("List").FindChild("Code").GetComponent<ScoreCode>().SkorListGetir();
         }
@@ -1190,6 +1190,7 @@ public class GameCode : MonoBehaviour
 
     public void BtnStoreGel()
     {
+        StoreGrp = GameObject.Find("StoreGrp");
         StoreGrp.SetActive(false);
         StoreGrp.SetActive(true);
         PopUpGit(Canvas.transform.FindChild("DiamondPopUp").gameObject);

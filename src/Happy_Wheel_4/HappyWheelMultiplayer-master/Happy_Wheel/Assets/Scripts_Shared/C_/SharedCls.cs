@@ -4,14 +4,9 @@ using System.IO;
 using Facebook.Unity;
 using Facebook.MiniJSON;
 
-using Sfs2X.Requests;
 using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
-using Sfs2X.Requests.Buddylist;
-using Sfs2X;
-using Sfs2X.Util;
 using Sfs2X.Entities.Data;
-using Sfs2X.Core;
 using UnityEngine.Advertisements;
 
 public class SharedCls

@@ -1,0 +1,33 @@
+// Stand-in for the Google Play Games plug-in: configuration and activation only; nothing real happens
+// (Social.localUser.Authenticate in the stand-in engine answers false).
+using GooglePlayGames.BasicApi;
+
+namespace GooglePlayGames
+{
+    public class PlayGamesPlatform
+    {
+        public static bool DebugLogEnabled { get; set; }
+
+        public static void InitializeInstance(PlayGamesClientConfiguration config)
+        {
+        }
+
+        public static void Activate()
+        {
+        }
+    }
+}
+
+namespace GooglePlayGames.BasicApi
+{
+    public class PlayGamesClientConfiguration
+    {
+        public class Builder
+        {
+            public PlayGamesClientConfiguration Build()
+            {
+                return new PlayGamesClientConfiguration();
+            }
+        }
+    }
+}

@@ -1,0 +1,129 @@
+// Stand-in for Unity's built-in components (UnityEngine): Animator (with the events the clips held),
+// AudioSource, Light, ParticleSystem and the 2D physics of circle colliders and triggers.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        readonly Dictionary<string, string> events = new Dictionary<string, string>();
+        readonly List<KeyValuePair<int, string>> due = new List<KeyValuePair<int, string>>();
+        public string State { get; private set; } = string.Empty;
+
+        public void Play(string stateName)
+        {
+            State = stateName;
+            string function;
+            if (events.TryGetValue(stateName, out function)) due.Add(new KeyValuePair<int, string>(Player.frame, function));
+        }
+        public void Stop() { }
+        public void SetBool(string name, bool value) { bools[name] = value; }
+        public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
+
+        // Stand-in only: the animation event a clip held; the frame after Play(state) it is sent.
+        public void AddEvent(string state, string function) { events[state] = function; }
+
+        internal void FireEvents()
+        {
+            foreach (KeyValuePair<int, string> e in due.ToArray())
+                if (e.Key < Player.frame) { due.Remove(e); gameObject.SendMessage(e.Value); }
+        }
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public float volume = 1f;
+        public int PlayCount { get; private set; }
+        public void Play() { PlayCount++; }
+    }
+
+    public class Light : Behaviour
+    {
+        public float intensity = 1f;
+    }
+
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+    }
+
+    public abstract class Collider2D : Behaviour
+    {
+        public bool isTrigger;
+        internal abstract bool Contains(Vector2 point);
+        internal abstract bool Overlaps(Collider2D other);
+    }
+
+    public class CircleCollider2D : Collider2D
+    {
+        public float radius = 0.5f;
+        Vector3 Centre { get { return transform.position; } }
+        internal override bool Contains(Vector2 point) { return Vector3.Distance(Centre, point) <= radius; }
+        internal override bool Overlaps(Collider2D other)
+        {
+            CircleCollider2D c = other as CircleCollider2D;
+            return c != null && Vector3.Distance(Centre, c.Centre) < radius + c.radius;
+        }
+    }
+
+    public class Collision2D { }
+
+    public struct RaycastHit2D
+    {
+        public Collider2D collider { get; internal set; }
+    }
+
+    public static class Physics2D
+    {
+        public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction)
+        {
+            List<RaycastHit2D> hits = new List<RaycastHit2D>();
+            foreach (GameObject go in Player.Live())
+                if (go.activeInHierarchy)
+                    foreach (Component c in go.components)
+                        if (c is Collider2D && ((Collider2D)c).enabled && ((Collider2D)c).Contains(origin)) hits.Add(new RaycastHit2D { collider = (Collider2D)c });
+            return hits.ToArray();
+        }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Graphic : Behaviour
+    {
+        public Color color = Color.white;
+    }
+
+    public class Text : Graphic
+    {
+        public string text = string.Empty;
+        public float preferredWidth { get { return (text ?? string.Empty).Length * 20f; } }
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite;
+        public float fillAmount = 1f;
+    }
+
+    public class Button : Behaviour
+    {
+        public bool interactable = true;
+    }
+
+    public class InputField : Behaviour
+    {
+        public string text = string.Empty;
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public interface IEventSystemHandler { }
+    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
+    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+    public class PointerEventData { }
+}
