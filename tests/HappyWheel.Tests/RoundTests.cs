@@ -129,3 +129,185 @@ public class RobotTests : Round
         Assert.Equal(1, ObscuredPrefs.GetInt("KaybetmeOrani"));
     }
 }
+
+public class JokerTests : Round
+{
+    [Fact]
+    public void VowelCostsTwoGemsOrAFreeJokerElseTheDiamondPopup()
+    {
+        StartRound();
+        Spin("500");
+        Code.BtnVowel();
+        Player.Frames(3);
+        Assert.Equal(18, Gem);
+        Assert.Equal("Vowel", Code.KeyB.KeyboardStatus);
+        string vowel = "AEIOU".Select(c => c.ToString()).First(c => Phrase.Contains(c));
+        Press(vowel);
+        Player.Seconds(8);
+        Assert.Equal(0, Money);
+        Assert.Contains(Enumerable.Range(1, 40), i => Obj("Game/TopQTable/LBox" + i).GetComponent<LBox>().OpenBox && Phrase[i - 1].ToString() == vowel);
+
+        Code.VowelJoker = 1;
+        Code.BtnVowel();
+        Assert.Equal(0, Code.VowelJoker);
+        Assert.Equal(18, Gem);
+
+        SharedCls.Gem = 1;
+        Code.BtnVowel();
+        Assert.Equal("PopUpGel", State("Game/DiamondPopUp"));
+    }
+
+    [Fact]
+    public void JokerRespinRandomAndSkip()
+    {
+        StartRound();
+        Spin("500");
+        Code.BtnRandom();
+        Player.Seconds(8);
+        Assert.Equal(17, Gem);
+        Assert.Contains(Enumerable.Range(1, 40), i => Obj("Game/TopQTable/LBox" + i).GetComponent<LBox>().OpenBox);
+        Assert.Equal(1, Code.UserOrder);
+
+        Spin("Bankrupt");
+        Code.BtnRespin();
+        Assert.Equal(15, Gem);
+        Assert.True(Code.WheelTrn.WheelLock);
+        Player.Frames(3);
+
+        Spin("Bankrupt");
+        Code.BtnJoker();
+        Assert.Equal(14, Gem);
+        Assert.Equal(2, Code.UserOrder);
+    }
+}
+
+public class SolveTests : Round
+{
+    void Type(string letters)
+    {
+        Code.BtnSolve();
+        Code.BottomBr.JokerMove2(1);
+        Player.Frames(3);
+        Assert.Equal("All", Code.KeyB.KeyboardStatus);
+        foreach (char c in letters) Press(c.ToString());
+    }
+
+    string Missing { get { return new string(Enumerable.Range(1, 40).Select(i => Obj("Game/TopQTable/LBox" + i).GetComponent<LBox>()).Where(b => b.YellowBox && !b.OpenBox).Select(b => b.Text[0]).ToArray()); } }
+
+    [Fact]
+    public void TypingTheWholePhraseWins()
+    {
+        StartRound();
+        Spin("500");
+        Type(Missing);
+        Player.Seconds(11);
+        Assert.Equal("GameEnd", State("GameEnd"));
+        Assert.Equal(1, ObscuredPrefs.GetInt("GalibiyetOrani"));
+    }
+
+    [Fact]
+    public void AWrongSolveGivesTheRobotItsTurn()
+    {
+        StartRound();
+        Spin("500");
+        Type(new string('Z', Missing.Length - 1));
+        Press("Enter");
+        Assert.Equal(2, Code.UserOrder);
+        Assert.Equal(0, Enumerable.Range(1, 40).Count(i => Obj("Game/TopQTable/LBox" + i + "/Txt2").GetComponent<UnityEngine.UI.Text>().enabled));
+    }
+}
+
+public class TimerTests : Round
+{
+    [Fact]
+    public void ATurnLastsTwentySecondsThenTheRobotPlays()
+    {
+        StartRound();
+        Spin("500");
+        int robot = 0;
+        Code.TimeB.TimeEvent += (p, o) => robot++;
+        Player.Seconds(19);
+        Assert.Equal(1, Code.UserOrder);
+        Player.Seconds(2);
+        Assert.Equal(1, robot);
+        Assert.Equal(2, Code.UserOrder);
+        Assert.Equal("TIME IS UP!", Txt("Game/TextBoard/AlertTxt"));
+    }
+}
+
+public class EndTests : Round
+{
+    void Solve()
+    {
+        Code.BtnSolve();
+        Code.BottomBr.JokerMove2(1);
+        Player.Frames(3);
+        foreach (LBox b in Enumerable.Range(1, 40).Select(i => Obj("Game/TopQTable/LBox" + i).GetComponent<LBox>()).Where(b => b.YellowBox && !b.OpenBox).ToList())
+            Press(b.Text);
+    }
+
+    [Fact]
+    public void AWinTurnsEachThreeThousandIntoAGemAndSavesThePack()
+    {
+        ObscuredPrefs.SetInt("GemMoney", 1000);
+        StartRound();
+        Spin("500");
+        Code.UserMoney1 = 3500;
+        Solve();
+        Player.Seconds(25);
+        Assert.Equal(21, Gem);
+        Assert.Equal(1500, ObscuredPrefs.GetInt("GemMoney"));
+        Assert.Equal("2|3500|" + SharedCls.PlayPackQuestIndex + "|1:0", PlayerPrefs.GetString("PackData1"));
+        Assert.Equal(2, PlayerPrefs.GetInt("RobotLevel"));
+    }
+
+    [Fact]
+    public void ALossSavesThePackAndLowersTheRobot()
+    {
+        PlayerPrefs.SetInt("RobotLevel", 3);
+        PlayerPrefs.SetString("PackData1", "2|800|0|1:0");
+        StartRound();
+        int quest = SharedCls.PlayPackQuestIndex;
+        Cheat("kaybet");
+        Player.Seconds(2);
+        Assert.Equal("YOU LOST!", Txt("GameEnd/Top/Board/Txt"));
+        Assert.Equal("3|800|0:" + quest + "|1:1", PlayerPrefs.GetString("PackData1"));
+        Assert.Equal(2, Code.Robot.RobotLevel);
+    }
+
+    [Fact]
+    public void NextAsksForARatingOnceThenGoesStraightIntoTheNextRound()
+    {
+        StartRound();
+        Cheat("kaybet");
+        Player.Seconds(2);
+        Code.BtnNext();
+        Assert.Equal("PopUpGel", State("Game/RatePopUp"));
+        Code.BtnOyla();
+        Assert.Equal(1, ObscuredPrefs.GetInt("RateKontrol"));
+        Code.BtnNext();
+        Player.Frames(3);
+        Assert.Equal("WheelPlay", Application.loadedLevelName);
+        Assert.Equal(0, SharedCls.PackageScreenState);
+        Obj("Game/GameCode").GetComponent<GameCode>().BtnHome();
+        Player.Frames(1);
+        Assert.Equal("GirisEkran", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void OpenRatesCountTheOpenedConsonantsAndVowels()
+    {
+        StartRound();
+        Spin("500");
+        Code.BottomBr.JokerMove2(0);
+        Player.Frames(2);
+        string letter = Consonant(true);
+        Press(letter);
+        Player.Seconds(8);
+        string boxes = Phrase.Replace(" ", "");
+        int vowels = boxes.Count(c => "AEIOU".IndexOf(c) >= 0);
+        int opened = boxes.Count(c => c.ToString() == letter || c == '\'' || c == '-');
+        Assert.Equal(opened * 100 / (boxes.Length - vowels), Code.TopQT.WordOpenRate);
+        Assert.Equal(0, Code.TopQT.VowelOpenRate);
+    }
+}

@@ -862,12 +862,10 @@ public class GameCode : MonoBehaviour
             
             if (CheckWord() == true)
             {
-                ObscuredPrefs.SetInt("GemMoney", SharedCls.GemMoney + UserMoney1);
                 GameObject.Find("GameEnd").transform.FindChild("Middle").FindChild("GemTxt").GetComponent<Text>().text = "" + ObscuredPrefs.GetInt("Gem");
                 if (SharedCls.GemMoney + UserMoney1 >= 3000)
                 {
                     int artan = (SharedCls.GemMoney + UserMoney1) % 3000;
-                    ObscuredPrefs.SetInt("GemMoney", artan);
                     ObscuredPrefs.SetInt("YedekGem", (SharedCls.GemMoney + UserMoney1) / 3000);
                     SharedCls.Gem += (SharedCls.GemMoney + UserMoney1) / 3000;
                     ObscuredPrefs.SetInt("Gem", SharedCls.Gem);
