@@ -15,7 +15,9 @@ namespace UnityEngine
         {
             State = stateName;
             string function;
-            if (events.TryGetValue(stateName, out function)) due.Add(new KeyValuePair<int, string>(Player.frame, function));
+            if (!events.TryGetValue(stateName, out function)) return;
+            due.Add(new KeyValuePair<int, string>(Player.frame, function));
+            if (!Player.animators.Contains(this)) Player.animators.Add(this);
         }
         public void Stop() { }
         public void SetBool(string name, bool value) { bools[name] = value; }
@@ -28,6 +30,7 @@ namespace UnityEngine
         {
             foreach (KeyValuePair<int, string> e in due.ToArray())
                 if (e.Key < Player.frame) { due.Remove(e); gameObject.SendMessage(e.Value); }
+            if (due.Count == 0) Player.animators.Remove(this);
         }
     }
 
@@ -52,21 +55,17 @@ namespace UnityEngine
 
     public abstract class Collider2D : Behaviour
     {
+        static int count;
+        internal readonly int id = ++count;
         public bool isTrigger;
-        internal abstract bool Contains(Vector2 point);
-        internal abstract bool Overlaps(Collider2D other);
+        internal abstract float Radius { get; }
+        internal bool Contains(Vector2 point) { return Vector3.Distance(transform.position, point) <= Radius; }
     }
 
     public class CircleCollider2D : Collider2D
     {
         public float radius = 0.5f;
-        Vector3 Centre { get { return transform.position; } }
-        internal override bool Contains(Vector2 point) { return Vector3.Distance(Centre, point) <= radius; }
-        internal override bool Overlaps(Collider2D other)
-        {
-            CircleCollider2D c = other as CircleCollider2D;
-            return c != null && Vector3.Distance(Centre, c.Centre) < radius + c.radius;
-        }
+        internal override float Radius { get { return radius; } }
     }
 
     public class Collision2D { }

@@ -96,6 +96,8 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
             components.Add(c);
+            if (c is Collider2D) Player.colliders.Add((Collider2D)c);
+            if (c is MonoBehaviour) Player.behaviours.Add((MonoBehaviour)c);
             Player.Send(c, "Awake", null);
             return c;
         }
@@ -112,8 +114,12 @@ namespace UnityEngine
         {
             string[] parts = name.Split('/');
             GameObject found = null;
-            foreach (GameObject go in Player.Live())
-                if (go.name == parts[0] && (found == null || (!found.activeInHierarchy && go.activeInHierarchy))) found = go;
+            foreach (GameObject go in Player.objects)
+            {
+                if (go.dying || go.destroyed || go.name != parts[0]) continue;
+                if (go.activeInHierarchy) { found = go; break; }
+                if (found == null) found = go;
+            }
             if (found == null) found = new GameObject(parts[0]);
             for (int i = 1; i < parts.Length; i++) found = found.transform.FindChild(parts[i]).gameObject;
             return found;

@@ -14,8 +14,11 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Coroutine> routines = new List<Coroutine>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
+        internal static readonly List<Animator> animators = new List<Animator>();
+        internal static readonly List<Collider2D> colliders = new List<Collider2D>();
         static readonly HashSet<long> overlaps = new HashSet<long>();
-        static readonly Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]>();
+        static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
+        internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static Action<string> builder;
         internal static string pendingLevel;
         internal static int frame;
@@ -30,7 +33,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
-            objects.Clear(); routines.Clear(); invokes.Clear(); overlaps.Clear(); Errors.Clear();
+            objects.Clear(); routines.Clear(); animators.Clear(); colliders.Clear(); behaviours.Clear(); invokes.Clear(); overlaps.Clear(); Errors.Clear();
             frame = 0; fixedTime = 0; Time.time = 0; pendingLevel = null; QuitRequested = false;
             Application.loadedLevelName = string.Empty;
             Application.targetFrameRate = -1;
@@ -66,7 +69,7 @@ namespace UnityEngine
             {
                 fixedTime += 0.02f;
                 Time.deltaTime = 0.02f;
-                foreach (MonoBehaviour b in Behaviours()) if (b.started) Send(b, "FixedUpdate", null);
+                foreach (MonoBehaviour b in behaviours.ToArray()) if (b.started && Methods(b.GetType(), "FixedUpdate").Length > 0) Send(b, "FixedUpdate", null);
                 Triggers();
             }
             Time.deltaTime = dt;
@@ -82,9 +85,7 @@ namespace UnityEngine
             routines.RemoveAll(c => c.done);
             foreach (Invocation inv in invokes.ToArray())
                 if (inv.at <= Time.time) { invokes.Remove(inv); if (Usable(inv.owner)) Send(inv.owner, inv.method, null); }
-            foreach (GameObject go in Live().ToArray())
-                foreach (Component c in go.components.ToArray())
-                    if (c is Animator) ((Animator)c).FireEvents();
+            foreach (Animator a in animators.ToArray()) a.FireEvents();
             EndOfFrame();
             Input.Clear();
         }
@@ -181,11 +182,8 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Behaviours()
         {
-            List<MonoBehaviour> list = new List<MonoBehaviour>();
-            foreach (GameObject go in objects.ToArray())
-                foreach (Component c in go.components)
-                    if (c is MonoBehaviour && Usable((MonoBehaviour)c)) list.Add((MonoBehaviour)c);
-            return list;
+            behaviours.RemoveAll(b => b.destroyed);
+            return behaviours.FindAll(Usable);
         }
 
         static bool Usable(MonoBehaviour b)
@@ -198,17 +196,7 @@ namespace UnityEngine
         {
             if (target.destroyed || target.gameObject.dying) return;
             if (target is MonoBehaviour && name != "Awake" && !Usable((MonoBehaviour)target)) return;
-            Type type = target.GetType();
-            string key = type.FullName + "." + name;
-            MethodInfo[] found;
-            if (!methods.TryGetValue(key, out found))
-            {
-                List<MethodInfo> list = new List<MethodInfo>();
-                for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                    foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (m.Name == name && m.GetParameters().Length <= 1) list.Add(m);
-                methods[key] = found = list.ToArray();
-            }
+            MethodInfo[] found = Methods(target.GetType(), name);
             foreach (MethodInfo m in found)
             {
                 ParameterInfo[] ps = m.GetParameters();
@@ -222,6 +210,21 @@ namespace UnityEngine
             }
         }
 
+        static MethodInfo[] Methods(Type type, string name)
+        {
+            var key = (type, name);
+            MethodInfo[] found;
+            if (!methods.TryGetValue(key, out found))
+            {
+                List<MethodInfo> list = new List<MethodInfo>();
+                for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                    foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (m.Name == name && m.GetParameters().Length <= 1) list.Add(m);
+                methods[key] = found = list.ToArray();
+            }
+            return found;
+        }
+
         internal static void Report(Exception e)
         {
             Errors.Add(e);
@@ -230,19 +233,17 @@ namespace UnityEngine
 
         static void Triggers()
         {
-            List<Collider2D> list = new List<Collider2D>();
-            foreach (GameObject go in Live())
-                if (go.activeInHierarchy)
-                    foreach (Component c in go.components)
-                        if (c is Collider2D && ((Collider2D)c).enabled && !c.destroyed) list.Add((Collider2D)c);
+            colliders.RemoveAll(c => c.destroyed);
+            List<Collider2D> list = colliders.FindAll(c => c.enabled && c.gameObject.activeInHierarchy);
+            Vector3[] centres = list.ConvertAll(c => c.transform.position).ToArray();
             HashSet<long> now = new HashSet<long>();
             for (int i = 0; i < list.Count; i++)
                 for (int j = i + 1; j < list.Count; j++)
                 {
                     Collider2D a = list[i], b = list[j];
                     if (!a.isTrigger && !b.isTrigger) continue;
-                    if (!a.Overlaps(b)) continue;
-                    long key = Pair(a, b);
+                    if (Vector3.Distance(centres[i], centres[j]) >= a.Radius + b.Radius) continue;
+                    long key = a.id < b.id ? ((long)a.id << 32) | b.id : ((long)b.id << 32) | a.id;
                     now.Add(key);
                     if (overlaps.Contains(key)) continue;
                     a.gameObject.SendMessage("OnTriggerEnter2D", b);
@@ -250,14 +251,6 @@ namespace UnityEngine
                 }
             overlaps.Clear();
             overlaps.UnionWith(now);
-        }
-
-        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Collider2D, object> ids = new System.Runtime.CompilerServices.ConditionalWeakTable<Collider2D, object>();
-        static int nextId;
-        static long Pair(Collider2D a, Collider2D b)
-        {
-            long x = (int)ids.GetValue(a, k => ++nextId), y = (int)ids.GetValue(b, k => ++nextId);
-            return x < y ? (x << 32) | y : (y << 32) | x;
         }
 
         internal static GameObject Clone(GameObject original, Transform parent)
@@ -277,6 +270,7 @@ namespace UnityEngine
                 cc.gameObject = copy;
                 if (cc is MonoBehaviour) ((MonoBehaviour)cc).started = false;
                 copy.components.Add(cc);
+                if (cc is MonoBehaviour) behaviours.Add((MonoBehaviour)cc);
                 Send(cc, "Awake", null);
             }
             foreach (Transform child in original.transform.children.ToArray()) Clone(child.gameObject, t);
