@@ -243,7 +243,7 @@ namespace UnityEngine
                     Collider2D a = list[i], b = list[j];
                     if (!a.isTrigger && !b.isTrigger) continue;
                     if (Vector3.Distance(centres[i], centres[j]) >= a.Radius + b.Radius) continue;
-                    long key = a.id < b.id ? ((long)a.id << 32) | b.id : ((long)b.id << 32) | a.id;
+                    long key = a.id < b.id ? ((long)a.id << 32) | (uint)b.id : ((long)b.id << 32) | (uint)a.id;
                     now.Add(key);
                     if (overlaps.Contains(key)) continue;
                     a.gameObject.SendMessage("OnTriggerEnter2D", b);
