@@ -937,7 +937,7 @@ public class GameCode : MonoBehaviour
 
                 if (SharedCls.FaceId != string.Empty)
                 {
-                    StartCoroutine(KayitWeb(SharedCls.UEmail, SharedCls.FaceId, SharedCls.GetPackMoney(), SharedCls.PlayPackIndex, 0, ""));
+                    StartCoroutine(KayitWeb(SharedCls.UEmail, SharedCls.FaceId, UserMoney1 + SharedCls.GetPackMoney(), SharedCls.PlayPackIndex, 0, ""));
                     StartCoroutine(KayitWeb(SharedCls.UEmail, SharedCls.FaceId, ObscuredPrefs.GetInt("GalibiyetOrani"), SharedCls.PlayPackIndex, 1, ""));
                 }
             }
