@@ -52,6 +52,8 @@ public static class Scenes {
 			Obj (item + "/Completed").SetActive (false);
 			Obj (item + "/CupImg").SetActive (false);
 		}
+		for (int i = 1; i <= 7; i++)
+			Obj ("Game/SubSettings/SatirGrup/Satir" + i + "/BtnKapat").SetActive (false);
 		Obj ("Game/Hile").SetActive (false);
 		Place<StorePop> ("Game/Store");
 		TextBoard board = Place<TextBoard> ("GameEnter/Top/Board");
@@ -84,7 +86,7 @@ public static class Scenes {
 			dilim.transform.parent = wheel.transform;
 			float aci = (90 + i * 360f / Dilimler.Length) * Mathf.Deg2Rad;
 			dilim.transform.localPosition = new Vector3 (200 * Mathf.Cos (aci), 200 * Mathf.Sin (aci), 0);
-			dilim.AddComponent<CircleCollider2D> ().radius = 22;
+			dilim.AddComponent<CircleCollider2D> ().radius = 18;
 		}
 		GameObject needle = Obj ("Game/BottomBar/Wheel/Needle");
 		needle.transform.localPosition = new Vector3 (0, 200, 0);
@@ -116,6 +118,8 @@ public static class Scenes {
 
 		Place<FadeOut> ("GameEnd/Middle/GemBar/Gem2");
 		Obj ("GameEnd/Middle/GemBar/Gem2").SetActive (false);
+		Obj ("Game/GameSettings/BtnSoundOff").SetActive (false);
+		Obj ("Game/GameSettings/BtnMusicOff").SetActive (false);
 		Obj ("Game/Hile").SetActive (false);
 		Place<StorePop> ("Game/Store");
 
