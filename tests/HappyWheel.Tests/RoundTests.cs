@@ -155,6 +155,9 @@ public class JokerTests : Round
         SharedCls.Gem = 1;
         Code.BtnVowel();
         Assert.Equal("PopUpGel", State("Game/DiamondPopUp"));
+        Code.BtnStoreGel();
+        Assert.Equal("PopUpGit", State("Game/DiamondPopUp"));
+        Assert.Equal("PopUpGel", State("Game/Store"));
     }
 
     [Fact]
