@@ -29,11 +29,7 @@ public class PartsTests : Round
         StartRound();
         Spin("500");
         Code.UserMoney1 = 600;
-        Code.BtnSolve();
-        Code.BottomBr.JokerMove2(1);
-        Player.Frames(3);
-        foreach (LBox b in Enumerable.Range(1, 40).Select(i => Obj("Game/TopQTable/LBox" + i).GetComponent<LBox>()).Where(b => b.YellowBox && !b.OpenBox).ToList())
-            Press(b.Text);
+        Type(Missing);
         Player.Seconds(6);
         Transform[] pieces = Obj("Confetti").transform.Cast<Transform>().ToArray();
         Assert.NotEmpty(pieces);

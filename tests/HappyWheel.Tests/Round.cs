@@ -12,6 +12,11 @@ public abstract class Round : Game
     {
         PlayerPrefs.SetInt("GameTutorial", 1);
         StartGame();
+        PlayPackOne();
+    }
+
+    protected void PlayPackOne()
+    {
         Obj("Game/GamePack/ItemList/PackItem1").GetComponent<PackItem>().BtnPack();
         Obj("Game/Code").GetComponent<PackMenu>().SahneYukle("WheelPlay");
         Player.Seconds(6);
@@ -41,6 +46,19 @@ public abstract class Round : Game
     protected void Press(string letter)
     {
         Obj("Game/BottomBar/Keyboard/Grd/" + letter).GetComponent<KeyBox>().ClickPress();
+    }
+
+    // The letters of the boxes still closed.
+    protected string Missing { get { return new string(Enumerable.Range(1, 40).Select(i => Obj("Game/TopQTable/LBox" + i).GetComponent<LBox>()).Where(b => b.YellowBox && !b.OpenBox).Select(b => b.Text[0]).ToArray()); } }
+
+    // Solve, the full keyboard, then the letters.
+    protected void Type(string letters)
+    {
+        Code.BtnSolve();
+        Code.BottomBr.JokerMove2(1);
+        Player.Frames(3);
+        Assert.Equal("All", Code.KeyB.KeyboardStatus);
+        foreach (char c in letters) Press(c.ToString());
     }
 
     protected string Consonant(bool inPhrase)

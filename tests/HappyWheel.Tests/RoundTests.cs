@@ -186,17 +186,6 @@ public class JokerTests : Round
 
 public class SolveTests : Round
 {
-    void Type(string letters)
-    {
-        Code.BtnSolve();
-        Code.BottomBr.JokerMove2(1);
-        Player.Frames(3);
-        Assert.Equal("All", Code.KeyB.KeyboardStatus);
-        foreach (char c in letters) Press(c.ToString());
-    }
-
-    string Missing { get { return new string(Enumerable.Range(1, 40).Select(i => Obj("Game/TopQTable/LBox" + i).GetComponent<LBox>()).Where(b => b.YellowBox && !b.OpenBox).Select(b => b.Text[0]).ToArray()); } }
-
     [Fact]
     public void TypingTheWholePhraseWins()
     {
@@ -240,15 +229,6 @@ public class TimerTests : Round
 
 public class EndTests : Round
 {
-    void Solve()
-    {
-        Code.BtnSolve();
-        Code.BottomBr.JokerMove2(1);
-        Player.Frames(3);
-        foreach (LBox b in Enumerable.Range(1, 40).Select(i => Obj("Game/TopQTable/LBox" + i).GetComponent<LBox>()).Where(b => b.YellowBox && !b.OpenBox).ToList())
-            Press(b.Text);
-    }
-
     [Fact]
     public void AWinTurnsEachThreeThousandIntoAGemAndSavesThePack()
     {
@@ -256,7 +236,7 @@ public class EndTests : Round
         StartRound();
         Spin("500");
         Code.UserMoney1 = 3500;
-        Solve();
+        Type(Missing);
         Player.Seconds(25);
         Assert.Equal(21, Gem);
         Assert.Equal(1500, ObscuredPrefs.GetInt("GemMoney"));

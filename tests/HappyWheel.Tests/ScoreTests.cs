@@ -59,16 +59,9 @@ public class ScoreTests : Round, IDisposable
     {
         StartGame();
         Login();
-        Obj("Game/GamePack/ItemList/PackItem1").GetComponent<PackItem>().BtnPack();
-        Obj("Game/Code").GetComponent<PackMenu>().SahneYukle("WheelPlay");
-        Player.Seconds(6);
-        Code = Obj("Game/GameCode").GetComponent<GameCode>();
+        PlayPackOne();
         Code.UserMoney1 = 1200;
-        Code.BtnSolve();
-        Code.BottomBr.JokerMove2(1);
-        Player.Frames(3);
-        foreach (LBox b in Enumerable.Range(1, 40).Select(i => Obj("Game/TopQTable/LBox" + i).GetComponent<LBox>()).Where(b => b.YellowBox && !b.OpenBox).ToList())
-            Press(b.Text);
+        Type(Missing);
         Player.Seconds(12);
         Assert.Equal(Me + ":1200:1:0", Top());
     }
@@ -78,12 +71,9 @@ public class ScoreTests : Round, IDisposable
     {
         StartGame();
         Login();
-        Obj("Game/GamePack/ItemList/PackItem1").GetComponent<PackItem>().BtnPack();
-        Obj("Game/Code").GetComponent<PackMenu>().SahneYukle("WheelPlay");
-        Player.Seconds(6);
-        Code = Obj("Game/GameCode").GetComponent<GameCode>();
+        PlayPackOne();
         foreach (char c in "BCDFGHJKLMNPQRSTVWXYZ")
-            if (!SharedCls.PlayPackQuest.Contains(c)) Obj("Game/BottomBar/Keyboard/Grd/" + c).GetComponent<KeyBox>().Pressed = true;
+            if (!Phrase.Contains(c)) Obj("Game/BottomBar/Keyboard/Grd/" + c).GetComponent<KeyBox>().Pressed = true;
         Code.BtnSkip();
         for (int s = 0; s < 300 && Top() == string.Empty; s++) Player.Seconds(1);
         Assert.Equal(Me + ":0:0:1", Top());
