@@ -80,10 +80,8 @@ namespace UnityEngine
         public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction)
         {
             List<RaycastHit2D> hits = new List<RaycastHit2D>();
-            foreach (GameObject go in Player.Live())
-                if (go.activeInHierarchy)
-                    foreach (Component c in go.components)
-                        if (c is Collider2D && ((Collider2D)c).enabled && ((Collider2D)c).Contains(origin)) hits.Add(new RaycastHit2D { collider = (Collider2D)c });
+            foreach (Collider2D c in Player.colliders)
+                if (!c.destroyed && c.enabled && c.gameObject.activeInHierarchy && c.Contains(origin)) hits.Add(new RaycastHit2D { collider = c });
             return hits.ToArray();
         }
     }
