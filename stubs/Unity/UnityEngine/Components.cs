@@ -6,7 +6,6 @@ namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         readonly Dictionary<string, string> events = new Dictionary<string, string>();
         readonly List<KeyValuePair<int, string>> due = new List<KeyValuePair<int, string>>();
         public string State { get; private set; } = string.Empty;
@@ -20,8 +19,7 @@ namespace UnityEngine
             if (!Player.animators.Contains(this)) Player.animators.Add(this);
         }
         public void Stop() { }
-        public void SetBool(string name, bool value) { bools[name] = value; }
-        public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
+        public void SetBool(string name, bool value) { }
 
         // Stand-in only: the animation event a clip held; the frame after Play(state) it is sent.
         public void AddEvent(string state, string function) { events[state] = function; }
@@ -37,8 +35,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public float volume = 1f;
-        public int PlayCount { get; private set; }
-        public void Play() { PlayCount++; }
+        public void Play() { }
     }
 
     public class Light : Behaviour
@@ -48,9 +45,8 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public abstract class Collider2D : Behaviour

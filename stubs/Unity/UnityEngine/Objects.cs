@@ -212,7 +212,6 @@ namespace UnityEngine
                 rotation = r;
             }
         }
-        public void SetParent(Transform p) { parent = p; }
         public Transform root { get { return parentValue == null ? this : parentValue.root; } }
 
         public Transform FindChild(string name)

@@ -56,9 +56,9 @@ namespace UnityEngine
             while (Time.time < end && !QuitRequested) Frame();
         }
 
-        public static void MouseDown(float x, float y) { Input.position = new Vector3(x, y, 0); Input.down = true; Input.held = true; Frame(); }
+        public static void MouseDown(float x, float y) { Input.position = new Vector3(x, y, 0); Input.down = true; Frame(); }
         public static void MouseMove(float dx, float dy) { Input.position += new Vector3(dx, dy, 0); Input.axisX = dx; Input.axisY = dy; Frame(); }
-        public static void MouseUp() { Input.up = true; Input.held = false; Frame(); }
+        public static void MouseUp() { Input.up = true; Frame(); }
 
         public static void Frame()
         {

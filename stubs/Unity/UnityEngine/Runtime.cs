@@ -127,7 +127,7 @@ namespace UnityEngine
     public static class Input
     {
         internal static Vector3 position;
-        internal static bool down, up, held;
+        internal static bool down, up;
         internal static float axisX, axisY;
         internal static void Clear() { down = up = false; axisX = axisY = 0; }
 
