@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
@@ -242,6 +244,27 @@ public class EndTests : Round
         Assert.Equal(1500, ObscuredPrefs.GetInt("GemMoney"));
         Assert.Equal("2|3500|" + SharedCls.PlayPackQuestIndex + "|1:0", PlayerPrefs.GetString("PackData1"));
         Assert.Equal(2, PlayerPrefs.GetInt("RobotLevel"));
+    }
+
+    [Fact]
+    public void AWonRoundReportsTheTotalMoneyToTheGooglePlayLeaderboard()
+    {
+        ObscuredPrefs.SetInt("ToplamPara", 700);
+        ObscuredPrefs.SetInt("RateKontrol", 1);
+        StartRound();
+        Spin("500");
+        Code.UserMoney1 = 1200;
+        Type(Missing);
+        Player.Seconds(12);
+        Code.BtnHome();
+        Player.Frames(1);
+        Assert.Equal("GirisEkran", Application.loadedLevelName);
+        TextWriter output = Console.Out;
+        StringWriter board = new StringWriter();
+        Console.SetOut(board);
+        try { Obj("Game/Code").GetComponent<PackMenu>().BtnSiralama(); }
+        finally { Console.SetOut(output); }
+        Assert.Contains("LEADERBOARD_ID_PLACEHOLDER: 1900", board.ToString());
     }
 
     [Fact]

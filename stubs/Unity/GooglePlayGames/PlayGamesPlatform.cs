@@ -1,5 +1,5 @@
 // Stand-in for the Google Play Games plug-in: configuration and activation only; nothing real happens
-// (Social.localUser.Authenticate in the stand-in engine answers false).
+// (Social in the stand-in engine signs in one local player and keeps the scores).
 using GooglePlayGames.BasicApi;
 
 namespace GooglePlayGames

@@ -33,7 +33,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
-            objects.Clear(); routines.Clear(); animators.Clear(); colliders.Clear(); behaviours.Clear(); invokes.Clear(); overlaps.Clear(); Errors.Clear();
+            objects.Clear(); routines.Clear(); animators.Clear(); colliders.Clear(); behaviours.Clear(); invokes.Clear(); overlaps.Clear(); Errors.Clear(); Social.boards.Clear();
             frame = 0; fixedTime = 0; Time.time = 0; pendingLevel = null; QuitRequested = false;
             Application.loadedLevelName = string.Empty;
             Application.targetFrameRate = -1;

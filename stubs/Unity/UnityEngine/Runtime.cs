@@ -1,5 +1,5 @@
 // Stand-in for Unity's runtime services (UnityEngine): Time, Application, Debug, PlayerPrefs,
-// Resources, Input, Camera, Screen and Social (no Google Play Games here).
+// Resources, Input, Camera, Screen and Social (Google Play Games, sign-in service, not rebuilt: one local player).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,7 +16,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static string dataPath { get { return Path.Combine(AppContext.BaseDirectory, "Assets"); } }
         public static string loadedLevelName { get; internal set; } = string.Empty;
         public static int targetFrameRate { get; set; } = -1;
@@ -166,10 +166,18 @@ namespace UnityEngine
     {
         class LocalUser : ILocalUser
         {
-            public void Authenticate(Action<bool> callback) { callback(false); }
+            public void Authenticate(Action<bool> callback) { callback(true); }
         }
         public static ILocalUser localUser { get; } = new LocalUser();
-        public static void ReportScore(long score, string board, Action<bool> callback) { callback(false); }
-        public static void ShowLeaderboardUI() { Console.WriteLine("ShowLeaderboardUI"); }
+        internal static readonly SortedDictionary<string, long> boards = new SortedDictionary<string, long>();
+        public static void ReportScore(long score, string board, Action<bool> callback)
+        {
+            if (!boards.TryGetValue(board, out long best) || score > best) boards[board] = score;
+            callback(true);
+        }
+        public static void ShowLeaderboardUI()
+        {
+            foreach (var board in boards) Console.WriteLine("Leaderboard " + board.Key + ": " + board.Value);
+        }
     }
 }
