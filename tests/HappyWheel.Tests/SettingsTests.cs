@@ -41,6 +41,10 @@ public class SettingsTests : Round
         Code.Settings(Obj("Game/GameSettings/BtnSoundOn"));
         Assert.Equal(0, PlayerPrefs.GetInt("SetSound"));
         Assert.Equal(0f, Volume("Game/Sound/Wheel"));
+        Assert.Equal(0f, Volume("Sound/Win"));
+        Code.Settings(Obj("Game/GameSettings/BtnSoundOff"));
+        Assert.Equal(1f, Volume("Sound/Button"));
+        Code.Settings(Obj("Game/GameSettings/BtnSoundOn"));
         Code.Settings(Obj("Game/GameSettings/BtnMusicOn"));
         Assert.Equal(0f, Volume("Music"));
         Assert.True(Obj("Game/GameSettings/BtnMusicOff").activeSelf);
@@ -50,7 +54,7 @@ public class SettingsTests : Round
         Menu.SahneYukle("WheelPlay");
         Player.Frames(2);
         Assert.True(Obj("Game/GameSettings/BtnSoundOff").activeSelf);
-        Assert.Equal(0f, Volume("Game/Sound/Joker"));
+        Assert.Equal(0f, Volume("Sound/Joker"));
     }
 
     [Fact]

@@ -122,6 +122,7 @@ public static class Scenes {
 		Obj ("Game/GameSettings/BtnMusicOff").SetActive (false);
 		Obj ("Game/Hile").SetActive (false);
 		Place<StorePop> ("Game/Store");
+		Obj ("Game/Sound");
 
 		code.WheelTrn = wheel;
 		code.BottomBr = bar;
