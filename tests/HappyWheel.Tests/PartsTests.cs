@@ -27,9 +27,7 @@ public class PartsTests : Round
     {
         ObscuredPrefs.SetInt("GemMoney", 2900);
         StartRound();
-        Spin("500");
-        Code.UserMoney1 = 600;
-        Type(Missing);
+        Win(600);
         Player.Seconds(6);
         Transform[] pieces = Obj("Confetti").transform.Cast<Transform>().ToArray();
         Assert.NotEmpty(pieces);

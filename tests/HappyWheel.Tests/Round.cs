@@ -61,6 +61,14 @@ public abstract class Round : Game
         foreach (char c in letters) Press(c.ToString());
     }
 
+    // After a spin, solve the round holding MONEY.
+    protected void Win(int money)
+    {
+        Spin("500");
+        Code.UserMoney1 = money;
+        Type(Missing);
+    }
+
     protected string Consonant(bool inPhrase)
     {
         return "BCDFGHJKLMNPQRSTVWXYZ".Select(c => c.ToString()).First(c => Phrase.Contains(c) == inPhrase);

@@ -236,9 +236,7 @@ public class EndTests : Round
     {
         ObscuredPrefs.SetInt("GemMoney", 1000);
         StartRound();
-        Spin("500");
-        Code.UserMoney1 = 3500;
-        Type(Missing);
+        Win(3500);
         Player.Seconds(25);
         Assert.Equal(21, Gem);
         Assert.Equal(1500, ObscuredPrefs.GetInt("GemMoney"));
@@ -252,9 +250,7 @@ public class EndTests : Round
         ObscuredPrefs.SetInt("ToplamPara", 700);
         ObscuredPrefs.SetInt("RateKontrol", 1);
         StartRound();
-        Spin("500");
-        Code.UserMoney1 = 1200;
-        Type(Missing);
+        Win(1200);
         Player.Seconds(12);
         Code.BtnHome();
         Player.Frames(1);
