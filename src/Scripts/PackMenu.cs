@@ -80,6 +80,10 @@ public class PackMenu : MonoBehaviour {
         GameObject.Find("Game").transform.FindChild("JoinPopUp").FindChild("ImgGemBg").FindChild("GemTxt").GetComponent<Text>().text = ObscuredPrefs.GetInt("Gem").ToString();
         GameObject.Find("NAds").GetComponent<NAds>().BannerView();
     }
+    void OnDestroy()
+    {
+        SharedCls.FaceEvent -= FbEvent;
+    }
     public void BtnProfilPicture()
     {
         if (Facebook.Unity.FB.IsLoggedIn)
@@ -327,7 +331,7 @@ public class PackMenu : MonoBehaviour {
             }
         }
         else
-            SetPackItem();
+            Invoke("SetPackItem", 1f);
     }
     void SetLang()
     {

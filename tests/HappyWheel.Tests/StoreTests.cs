@@ -33,11 +33,16 @@ public class StoreTests : Game
         OnePF.OpenIAB.Paid = true;
         Store.BtnItem1();
         Assert.Equal(30, Gem);
+        Pop.BtnItem2();
+        Assert.Equal(80, Gem);
+        string consumed = string.Empty;
+        OnePF.OpenIABEventManager.consumePurchaseSucceededEvent += p => consumed += p.Sku;
         Pop.BtnItem1();
         Assert.True(Obj("NAds").GetComponent<NAds>().RemoveAds);
         Assert.True(ObscuredPrefs.GetBool("ReklamKaldir"));
         Pop.BtnItem1();
-        Assert.Equal(30, Gem);
+        Assert.Equal(80, Gem);
+        Assert.Equal(string.Empty, consumed);
     }
 
     [Fact]
@@ -85,6 +90,7 @@ public class FacebookTests : Game
         Assert.True(Facebook.Unity.FB.IsLoggedIn);
         Assert.Equal("Player", SharedCls.FaceName);
         Assert.Equal(22, Gem);
+        Assert.Equal("22", Txt("Game/JoinPopUp/ImgGemBg/GemTxt"));
         Assert.True(Obj(Pic + "FImg").GetComponent<UnityEngine.UI.Image>().enabled);
         Assert.NotNull(Obj(Pic + "FImg").GetComponent<UnityEngine.UI.Image>().sprite);
 

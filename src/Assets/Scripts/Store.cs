@@ -19,6 +19,7 @@ public class Store: MonoBehaviour {
 	_isInitialized,
 
 	Bekliyorum,
+	SatinAliyorum,
 	GeriDon;
 	
 	Inventory _inventory;
@@ -90,6 +91,18 @@ public class Store: MonoBehaviour {
 		
 		
 		StartCoroutine(FbInviteAnim());
+	}
+	void OnDestroy() {
+		OpenIABEventManager.billingSupportedEvent -= billingSupportedEvent;
+		OpenIABEventManager.billingNotSupportedEvent -= billingNotSupportedEvent;
+		OpenIABEventManager.queryInventorySucceededEvent -= queryInventorySucceededEvent;
+		OpenIABEventManager.queryInventoryFailedEvent -= queryInventoryFailedEvent;
+		OpenIABEventManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+		OpenIABEventManager.purchaseFailedEvent -= purchaseFailedEvent;
+		OpenIABEventManager.consumePurchaseSucceededEvent -= consumePurchaseSucceededEvent;
+		OpenIABEventManager.consumePurchaseFailedEvent -= consumePurchaseFailedEvent;
+		SharedCls.FaceEvent -= FbEvent;
+		SharedCls.FaceInviteEvent -= FbInviteEvent;
 	}
 	
 	void FbEvent(string pStr) {
@@ -306,31 +319,37 @@ public class Store: MonoBehaviour {
 		}
 	}
 	public void BtnItem1() {
+		SatinAliyorum = true;
 		OpenIAB.purchaseProduct(QuestSKU1);
 		
 		SharedCls.googleAnalytics.LogEvent("FreeGem", "BtnItem1", string.Empty + SharedCls.UEmail, 1L);
 	}
 	public void BtnItem2() {
+		SatinAliyorum = true;
 		OpenIAB.purchaseProduct(QuestSKU2);
 		
 		SharedCls.googleAnalytics.LogEvent("FreeGem", "BtnItem2", string.Empty + SharedCls.UEmail, 1L);
 	}
 	public void BtnItem3() {
+		SatinAliyorum = true;
 		OpenIAB.purchaseProduct(QuestSKU3);
 		
 		SharedCls.googleAnalytics.LogEvent("FreeGem", "BtnItem3", string.Empty + SharedCls.UEmail, 1L);
 	}
 	public void BtnItem4() {
+		SatinAliyorum = true;
 		OpenIAB.purchaseProduct(QuestSKU4);
 		
 		SharedCls.googleAnalytics.LogEvent("FreeGem", "BtnItem4", string.Empty + SharedCls.UEmail, 1L);
 	}
 	public void BtnItem5() {
+		SatinAliyorum = true;
 		OpenIAB.purchaseProduct(QuestSKU5);
 		
 		SharedCls.googleAnalytics.LogEvent("FreeGem", "BtnItem5", string.Empty + SharedCls.UEmail, 1L);
 	}
 	public void BtnItem6() {
+		SatinAliyorum = true;
 		OpenIAB.purchaseProduct(QuestSKU6);
 		
 		SharedCls.googleAnalytics.LogEvent("FreeGem", "BtnItem6", string.Empty + SharedCls.UEmail, 1L);
@@ -385,6 +404,8 @@ public class Store: MonoBehaviour {
 
 	private void purchaseSucceededEvent(Purchase purchase) {
 		Debug.Log("purchaseSucceededEvent: " + purchase);
+		if (!SatinAliyorum) return;
+		SatinAliyorum = false;
 		_label = "PURCHASED:" + purchase;
 		
 		int Odeme = 0;
@@ -419,6 +440,7 @@ public class Store: MonoBehaviour {
 	
 	private void purchaseFailedEvent(int errorCode, string errorMessage) {
 		Debug.Log("purchaseFailedEvent: " + errorMessage);
+		SatinAliyorum = false;
 		_label = "Purchase Failed: " + errorMessage;
 	}
 	

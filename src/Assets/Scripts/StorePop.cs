@@ -11,6 +11,7 @@ public class StorePop : MonoBehaviour
 
 	private bool _isInitialized = false;
 	private bool Bekliyorum;
+	private bool SatinAliyorum;
 	private bool GeriDon;
 	private OnePF.Inventory _inventory;
 	private Color Renk;
@@ -48,6 +49,10 @@ public class StorePop : MonoBehaviour
 	}
 	
 	
+	void OnDestroy()
+	{
+		Sifirla();
+	}
 
     // Use this for initialization
     void Start()
@@ -105,36 +110,42 @@ public class StorePop : MonoBehaviour
 	
 public void BtnItem1()
 {
+	SatinAliyorum = true;
 	OpenIAB.purchaseProduct(QuestSKU1);
 	
 	SharedCls.googleAnalytics.LogEvent("FreeGem","BtnItem1",""+SharedCls.UEmail,1);
 }
 public void BtnItem2()
 {
+	SatinAliyorum = true;
 	OpenIAB.purchaseProduct(QuestSKU2);
 	
 	SharedCls.googleAnalytics.LogEvent("FreeGem","BtnItem2",""+SharedCls.UEmail,1);
 }
 public void BtnItem3()
 {
+	SatinAliyorum = true;
 	OpenIAB.purchaseProduct(QuestSKU3);
 	
 	SharedCls.googleAnalytics.LogEvent("FreeGem","BtnItem3",""+SharedCls.UEmail,1);
 }
 public void BtnItem4()
 {
+	SatinAliyorum = true;
 	OpenIAB.purchaseProduct(QuestSKU4);
 	
 	SharedCls.googleAnalytics.LogEvent("FreeGem","BtnItem4",""+SharedCls.UEmail,1);
 }
 public void BtnItem5()
 {
+	SatinAliyorum = true;
 	OpenIAB.purchaseProduct(QuestSKU5);
 	
 	SharedCls.googleAnalytics.LogEvent("FreeGem","BtnItem5",""+SharedCls.UEmail,1);
 }
 public void BtnItem6()
 {
+	SatinAliyorum = true;
 	OpenIAB.purchaseProduct(QuestSKU6);
 	
 	SharedCls.googleAnalytics.LogEvent("FreeGem","BtnItem6",""+SharedCls.UEmail,1);
@@ -209,6 +220,8 @@ public void BtnItem6()
 	private void purchaseSucceededEvent(Purchase purchase)
 	{
 		Debug.Log("purchaseSucceededEvent: " + purchase);
+		if(!SatinAliyorum) return;
+		SatinAliyorum = false;
 		
 		_label = "PURCHASED:" + purchase.ToString();
 		int TmpGem=0;
@@ -222,7 +235,6 @@ public void BtnItem6()
 			{
 				ObscuredPrefs.SetBool("ReklamKaldir",true);
 				GameObject.Find("NAds").GetComponent<NAds>().RemoveAds=true;
-				OpenIAB.consumeProduct(purchase);
 			}
 			
 		}
@@ -277,6 +289,7 @@ public void BtnItem6()
 	private void purchaseFailedEvent(int errorCode, string errorMessage)
 	{
 		Debug.Log("purchaseFailedEvent: " + errorMessage);
+		SatinAliyorum = false;
 		
 		_label = "Purchase Failed: " + errorMessage;
 	}

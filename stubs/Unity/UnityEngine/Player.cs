@@ -136,6 +136,10 @@ namespace UnityEngine
 
         static void Remove(GameObject go)
         {
+            foreach (Component c in go.components.ToArray())
+                if (c is MonoBehaviour && !c.destroyed)
+                    foreach (MethodInfo m in Methods(c.GetType(), "OnDestroy"))
+                        try { m.Invoke(c, null); } catch (TargetInvocationException e) { Report(e.InnerException); }
             go.destroyed = true;
             foreach (Component c in go.components) c.destroyed = true;
             objects.Remove(go);

@@ -66,7 +66,7 @@ public class SharedCls
 
             if (Application.loadedLevelName == "GirisEkran")
             {
-                GameObject.Find("Game").transform.FindChild("JoinPopUp").FindChild("ImgGemBg").FindChild("GemTxt").GetComponent<UnityEngine.UI.Text>().text = "" + ObscuredPrefs.GetInt("Gem");
+                GameObject.Find("Game").transform.FindChild("JoinPopUp").FindChild("ImgGemBg").FindChild("GemTxt").GetComponent<UnityEngine.UI.Text>().text = "" + value;
             }
         }
     }
