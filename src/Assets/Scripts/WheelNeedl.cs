@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class WNeedl : MonoBehaviour
+public class WheelNeedl : MonoBehaviour
 {
 	public GameObject Wheel;
 

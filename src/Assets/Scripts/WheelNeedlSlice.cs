@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class WNeedlSlice : MonoBehaviour
+public class WheelNeedlSlice : MonoBehaviour
 {
 
 

@@ -90,8 +90,8 @@ public static class Scenes {
 		}
 		GameObject needle = Obj ("Game/BottomBar/Wheel/Needle");
 		needle.transform.localPosition = new Vector3 (0, 200, 0);
-		needle.AddComponent<WNeedl> ().Wheel = wheel.gameObject;
-		needle.AddComponent<WNeedlSlice> ();
+		needle.AddComponent<WheelNeedl> ().Wheel = wheel.gameObject;
+		needle.AddComponent<WheelNeedlSlice> ();
 		CircleCollider2D needleCol = needle.AddComponent<CircleCollider2D> ();
 		needleCol.radius = 8;
 		needleCol.isTrigger = true;
