@@ -58,7 +58,6 @@ public class PackItem : MonoBehaviour
 		Sprite spr= Resources.Load("Img/Package9",typeof(Sprite)) as Sprite;
 		GetComponent<Image>().sprite=spr;
 		transform.FindChild("Lock").gameObject.SetActive(true);
-		string[] StrList= SharedCls.LangStr[39].Split('?');
 		transform.FindChild("Lock").FindChild("Title").GetComponent<Text>().text=this.PackName;
 		transform.FindChild("Lock").FindChild("GemTxt").GetComponent<Text>().text=this.GemLock.ToString();
 		transform.FindChild("Lock").FindChild("QuestTxt").GetComponent<Text>().text=this.MaxQuest.ToString()+" "+SharedCls.LangStr[193];

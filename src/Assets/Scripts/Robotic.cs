@@ -33,7 +33,6 @@ public class Robotic : MonoBehaviour {
 	IEnumerator LetterSelect(){
 		transform.FindChild ("Avatar").GetComponent<Avatars> ().Zorlama ();
 		yield return new WaitForSeconds(Random.Range(2f,3f));
-		int KnowRate = Mathf.CeilToInt (20f / RobotLevel);
 		if (GameC.TopQT.WordOpenRate >= 100) {
 			GameC.TimeB.StopTime ();
 			StartCoroutine (WordKnow ());
@@ -73,7 +72,6 @@ public class Robotic : MonoBehaviour {
 		int TmpProg = Mathf.FloorToInt((int)SharedCls.GemMoney / 3000f * 100f);
 		GameObject.Find ("GameEnd").transform.FindChild ("Middle").FindChild ("GemBar").FindChild ("Progress").GetComponent<UnityEngine.UI.Image> ().fillAmount = TmpProg/100f;
 		GameObject.Find("GameEnd").GetComponent<Animator> ().Play ("GameEnd");
-		GameObject.Find ("GameEnd").GetComponent<Animator> ().Play ("GameEnd");
 		GameObject.Find ("Sound").transform.FindChild ("Lose").GetComponent<AudioSource> ().Play ();
 		if (SharedCls.FaceId != "") {
 			StartCoroutine (KayitWeb (SharedCls.UEmail, SharedCls.FaceId, CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt ("KaybetmeOrani"), (int)SharedCls.PlayPackIndex, 2, ""));

@@ -210,16 +210,14 @@ public class SharedCls
     {
         if (PlayPackData != string.Empty)
         {
-            int TempValz;
             try
             {
-                TempValz = int.Parse(PlayPackData.Split('|')[3].Split(':')[0]);
+                return int.Parse(PlayPackData.Split('|')[3].Split(':')[0]);
             }
             catch
             {
-                TempValz = 0;
+                return 0;
             }
-            return TempValz;
         }
         return 0;
     }
@@ -228,16 +226,14 @@ public class SharedCls
     {
         if (PlayPackData != string.Empty)
         {
-            int TempValz;
             try
             {
-                TempValz = int.Parse(PlayPackData.Split('|')[3].Split(':')[1]);
+                return int.Parse(PlayPackData.Split('|')[3].Split(':')[1]);
             }
             catch
             {
-                TempValz = 0;
+                return 0;
             }
-            return TempValz;
         }
         return 0;
     }
@@ -380,7 +376,6 @@ public class SharedCls
             var dict = Json.Deserialize(result.RawResult) as Dictionary<string, object>;
 
             object name, userId, gender;
-            Dictionary<string, string> profile = new Dictionary<string, string>();
 
             if (dict.TryGetValue("first_name", out name))
             {
@@ -441,9 +436,7 @@ public class SharedCls
 
                     var dict = Json.Deserialize(resulta.RawResult) as Dictionary<string, object>;
 
-                    object os;
-                    List<object> list = new List<object>();
-                    list = (List<object>)dict["data"];
+                    List<object> list = (List<object>)dict["data"];
 
                     if (list.Count > 0)
                     {
@@ -492,7 +485,6 @@ public class SharedCls
         {
             var dict = Json.Deserialize(result.RawResult) as Dictionary<string, object>;
             object to;
-            Dictionary<string, string> profile = new Dictionary<string, string>();
             if (dict.TryGetValue("to", out to))
             {
                 PlayerPrefs.SetString("DavetIdleri", (string)to);

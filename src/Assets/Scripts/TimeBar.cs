@@ -11,7 +11,6 @@ public class TimeBar : MonoBehaviour
 	private float StartTime;
 	public float Width;
 	private int SaniyeYedek;
-	private Robotic c;
 	public GameCode GameC;
 
 	

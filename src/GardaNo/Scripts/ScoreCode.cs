@@ -103,7 +103,6 @@ public class ScoreCode : MonoBehaviour {
 							object FaceNameVarmi, FaceIdVarmi;
 							string FaceName = "";
 							string TmpId = "";
-							Dictionary<string, string> pis = new Dictionary<string, string> ();
 							if (dict.TryGetValue ("name", out FaceNameVarmi)) {
 								FaceName = SharedCls.LimitLength ((string)FaceNameVarmi, 10);
 							}

@@ -40,7 +40,6 @@ public class GameCode : MonoBehaviour
     public GameObject SkipTut;
     private GameObject StoreGrp;
     private GameObject Canvas;
-    private bool GemAnimDurum;
     private bool BtnYesil;
     private bool SinirsizJoker;
     private string IstenilenDilim = string.Empty;
@@ -200,7 +199,6 @@ public class GameCode : MonoBehaviour
         //Random
         GameObject.Find("BottomBar").transform.FindChild("Joker").FindChild("BtnRandom").FindChild("Txt").GetComponent<Text>().text = SharedCls.LangStr[17];
         //Diamond Yetersiz
-        string[] DiamondTmp = SharedCls.LangStr[19].Split('?');
         GameObject.Find("Game").transform.FindChild("DiamondPopUp").FindChild("Txt2").GetComponent<Text>().text = "" + SharedCls.LangStr[190];
         GameObject.Find("Game").transform.FindChild("DiamondPopUp").FindChild("Txt3").GetComponent<Text>().text = "" + SharedCls.LangStr[191];
         GameObject.Find("Game").transform.FindChild("DiamondPopUp").FindChild("Txt").GetComponent<Text>().text = "" + SharedCls.LangStr[19];
@@ -865,7 +863,6 @@ public class GameCode : MonoBehaviour
                 GameObject.Find("GameEnd").transform.FindChild("Middle").FindChild("GemTxt").GetComponent<Text>().text = "" + ObscuredPrefs.GetInt("Gem");
                 if (SharedCls.GemMoney + UserMoney1 >= 3000)
                 {
-                    int artan = (SharedCls.GemMoney + UserMoney1) % 3000;
                     ObscuredPrefs.SetInt("YedekGem", (SharedCls.GemMoney + UserMoney1) / 3000);
                     SharedCls.Gem += (SharedCls.GemMoney + UserMoney1) / 3000;
                     ObscuredPrefs.SetInt("Gem", SharedCls.Gem);
@@ -900,7 +897,6 @@ public class GameCode : MonoBehaviour
                 GameObject.Find("GameEnd").transform.FindChild("Top").FindChild("Board").FindChild("Txt").GetComponent<Text>().text = "" + SharedCls.LangStr[21];
 
                 GameObject.Find("GameEnd").transform.FindChild("Middle").FindChild("Item1").FindChild("Title").GetComponent<Text>().text = ObscuredPrefs.GetInt("OynanmaSayisi").ToString() + "/ 1800";
-                int TmpProg = Mathf.FloorToInt((SharedCls.GemMoney / 3000f) * 100);
                 GameObject.Find("GameEnd").transform.FindChild("Middle").FindChild("GemBar").FindChild("Progress").GetComponent<Image>().fillAmount = 0;
                 GameObject.Find("GameEnd").GetComponent<Animator>().Play("GameEnd");
                 string TmpPackData = string.Empty;
@@ -946,7 +942,6 @@ public class GameCode : MonoBehaviour
                 ObscuredPrefs.SetInt("KaybetmeOrani", ObscuredPrefs.GetInt("KaybetmeOrani") + 1);
                 GameObject.Find("GameEnd").transform.FindChild("Top").FindChild("Board").FindChild("Txt").GetComponent<Text>().text = "" + SharedCls.LangStr[28];
                 GameObject.Find("GameEnd").transform.FindChild("Middle").FindChild("Item1").FindChild("Title").GetComponent<Text>().text = ObscuredPrefs.GetInt("OynanmaSayisi").ToString() + "/ 1800";
-                int TmpProg = Mathf.FloorToInt((SharedCls.GemMoney / 3000f) * 100);
                 GameObject.Find("GameEnd").transform.FindChild("Middle").FindChild("GemBar").FindChild("Progress").GetComponent<Image>().fillAmount = SharedCls.GemMoney / 3000f;
                 GameObject.Find("GameEnd").GetComponent<Animator>().Play("GameEnd");
 
@@ -1505,7 +1500,6 @@ public class GameCode : MonoBehaviour
                     SharedCls.Gem += 4;
                     ObscuredPrefs.SetInt("Gem", SharedCls.Gem);
                     GameObject.Find("Game").transform.FindChild("TopBar").FindChild("Gem").FindChild("Txt").GetComponent<Text>().text = "" + ObscuredPrefs.GetInt("Gem");
-                    GameObject.Find("Game").transform.FindChild("TopBar").FindChild("Gem").FindChild("Txt").GetComponent<Text>().text = "" + ObscuredPrefs.GetInt("Gem");
                     break;
                 case 1:
                     UserJoker1++;
@@ -1558,8 +1552,7 @@ public class GameCode : MonoBehaviour
                 {
                     if (GameObject.Find("TopQTable").transform.FindChild("LBox" + (i + 1)).GetComponent<LBox>().Text == LzB[i2])
                     {
-                        Tmp = true;
-                        return Tmp;
+                        return true;
                     }
                     else
                     {

@@ -2,10 +2,8 @@ using UnityEngine;
 using System.Collections;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
-using System;
 
 public class AcilisEkran : MonoBehaviour {
-	static Action<bool> gn;
 	void Start () {
 		StartCoroutine (Say ());
 		UnityEngine.Advertisements.Advertisement.Initialize ("YOUR_UNITY_ADS_GAME_ID");
