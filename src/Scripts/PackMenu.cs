@@ -129,7 +129,7 @@ public class PackMenu : MonoBehaviour {
                 GameObject.Find("StoreGrp").transform.FindChild("PopUpList").GetComponent<Animator>().Play("PopUpAnimasyon");
                 PlayerPrefs.SetInt("BtnFbLogin", 1);
                 SharedCls.Gem += 2;
-                ObscuredPrefs.SetInt("Gem", (int)SharedCls.Gem);
+                ObscuredPrefs.SetInt("Gem", SharedCls.Gem);
                 GameObject.Find("Game").transform.FindChild("JoinPopUp").FindChild("List").FindChild("ListGrup").FindChild("FbLogin").FindChild("Btn").GetComponent<Button>().enabled = false;
                 GameObject.Find("Game").transform.FindChild("JoinPopUp").FindChild("List").FindChild("ListGrup").FindChild("FbLogin").FindChild("Btn").FindChild("Txt").gameObject.SetActive(false);
                 GameObject.Find("Game").transform.FindChild("JoinPopUp").FindChild("List").FindChild("ListGrup").FindChild("FbLogin").FindChild("ImgTik").gameObject.SetActive(true);         
@@ -438,7 +438,7 @@ public class PackMenu : MonoBehaviour {
         if (SharedCls.Gem >= 20)
         {
             SharedCls.Gem -= 20;
-            ObscuredPrefs.SetInt("Gem", (int)SharedCls.Gem);
+            ObscuredPrefs.SetInt("Gem", SharedCls.Gem);
             Canvas.transform.FindChild("Top").FindChild("BtnGem").FindChild("Txt").GetComponent<Text>().text = ObscuredPrefs.GetInt("Gem").ToString();
             PlayerPrefs.SetString("PackData" + SharedCls.PlayPackIndex, "1|0|0|0:0");
             SetPackItem();
@@ -905,7 +905,7 @@ public class PackMenu : MonoBehaviour {
         GameObject.Find("Game").transform.FindChild("GemPopUp").FindChild("Img").FindChild("Txt").GetComponent<Text>().text = SharedCls.LangStr[187];
         PopUpGel(Canvas.transform.FindChild("GemPopUp").gameObject);
         SharedCls.Gem += 2;
-        ObscuredPrefs.SetInt("Gem", (int)SharedCls.Gem);
+        ObscuredPrefs.SetInt("Gem", SharedCls.Gem);
         GameObject.Find("Game").transform.FindChild("JoinPopUp").FindChild("ImgGemBg").FindChild("GemTxt").GetComponent<Text>().text = ObscuredPrefs.GetInt("Gem").ToString();
         Sound("GemWin");
         GameObject.Find("Game").transform.FindChild("JoinPopUp").FindChild("List").FindChild("ListGrup").FindChild("FbLike").FindChild("Btn").GetComponent<Button>().enabled = false;        
@@ -921,7 +921,7 @@ public class PackMenu : MonoBehaviour {
         GameObject.Find("Game").transform.FindChild("GemPopUp").FindChild("Img").FindChild("Txt").GetComponent<Text>().text = SharedCls.LangStr[187];
         PopUpGel(Canvas.transform.FindChild("GemPopUp").gameObject);
         SharedCls.Gem += 2;
-        ObscuredPrefs.SetInt("Gem", (int)SharedCls.Gem);
+        ObscuredPrefs.SetInt("Gem", SharedCls.Gem);
         GameObject.Find("Game").transform.FindChild("JoinPopUp").FindChild("ImgGemBg").FindChild("GemTxt").GetComponent<Text>().text = ObscuredPrefs.GetInt("Gem").ToString();
         Sound("GemWin");
         GameObject.Find("Game").transform.FindChild("JoinPopUp").FindChild("List").FindChild("ListGrup").FindChild("Twitter").FindChild("Btn").GetComponent<Button>().enabled = false;
@@ -937,7 +937,7 @@ public class PackMenu : MonoBehaviour {
         GameObject.Find("Game").transform.FindChild("GemPopUp").FindChild("Img").FindChild("Txt").GetComponent<Text>().text = SharedCls.LangStr[187];
         PopUpGel(Canvas.transform.FindChild("GemPopUp").gameObject);
         SharedCls.Gem += 2;
-        ObscuredPrefs.SetInt("Gem", (int)SharedCls.Gem);
+        ObscuredPrefs.SetInt("Gem", SharedCls.Gem);
         GameObject.Find("Game").transform.FindChild("JoinPopUp").FindChild("ImgGemBg").FindChild("GemTxt").GetComponent<Text>().text = ObscuredPrefs.GetInt("Gem").ToString();
         Sound("GemWin");
         GameObject.Find("Game").transform.FindChild("JoinPopUp").FindChild("List").FindChild("ListGrup").FindChild("Youtube").FindChild("Btn").GetComponent<Button>().enabled = false;
@@ -977,7 +977,7 @@ public class PackMenu : MonoBehaviour {
                                 GameObject.Find("Game").transform.FindChild("GemPopUp").FindChild("Img").FindChild("Txt").GetComponent<Text>().text = SharedCls.LangStr[187];
                                 PopUpGel(Canvas.transform.FindChild("GemPopUp").gameObject);
                                 SharedCls.Gem += 1;
-                                ObscuredPrefs.SetInt("Gem", (int)SharedCls.Gem);
+                                ObscuredPrefs.SetInt("Gem", SharedCls.Gem);
                                 GameObject.Find("Game").transform.FindChild("JoinPopUp").FindChild("ImgGemBg").FindChild("GemTxt").GetComponent<Text>().text = ObscuredPrefs.GetInt("Gem").ToString();
                                 Sound("GemWin");
                                 break;
@@ -994,7 +994,7 @@ public class PackMenu : MonoBehaviour {
         GameObject.Find("Game").transform.FindChild("GemPopUp").FindChild("Img").FindChild("Txt").GetComponent<Text>().text = GameObject.Find("Game").transform.FindChild("GemPopUp").FindChild("Img").FindChild("Txt").GetComponent<Text>().text.Replace("2", "20");
         PopUpGel(Canvas.transform.FindChild("GemPopUp").gameObject);
         SharedCls.Gem += 20;
-        ObscuredPrefs.SetInt("Gem", (int)SharedCls.Gem);        
+        ObscuredPrefs.SetInt("Gem", SharedCls.Gem);        
         Sound("GemWin");
         GameObject.Find("Game").transform.FindChild("MoreGames").gameObject.SetActive(false);
         Destroy(GameObject.Find("Game").transform.FindChild("MoreGames").gameObject);        

@@ -69,12 +69,12 @@ public class Robotic : MonoBehaviour {
 		GameObject.Find ("GameEnd").transform.FindChild ("Top").FindChild ("Board").FindChild ("Txt").GetComponent<UnityEngine.UI.Text> ().text = "" + SharedCls.LangStr [28];
 		GameObject.Find ("GameEnd").transform.FindChild ("Middle").FindChild ("Item1").FindChild ("Title").GetComponent<UnityEngine.UI.Text> ().text = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt ("OynanmaSayisi").ToString () + "/ 600";
 		GameObject.Find ("GameEnd").transform.FindChild ("Middle").FindChild ("Item2").FindChild ("Value").GetComponent<UnityEngine.UI.Text> ().text = "" + CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt ("ToplamPara");
-		int TmpProg = Mathf.FloorToInt((int)SharedCls.GemMoney / 3000f * 100f);
+		int TmpProg = Mathf.FloorToInt(SharedCls.GemMoney / 3000f * 100f);
 		GameObject.Find ("GameEnd").transform.FindChild ("Middle").FindChild ("GemBar").FindChild ("Progress").GetComponent<UnityEngine.UI.Image> ().fillAmount = TmpProg/100f;
 		GameObject.Find("GameEnd").GetComponent<Animator> ().Play ("GameEnd");
 		GameObject.Find ("Sound").transform.FindChild ("Lose").GetComponent<AudioSource> ().Play ();
 		if (SharedCls.FaceId != "") {
-			StartCoroutine (KayitWeb (SharedCls.UEmail, SharedCls.FaceId, CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt ("KaybetmeOrani"), (int)SharedCls.PlayPackIndex, 2, ""));
+			StartCoroutine (KayitWeb (SharedCls.UEmail, SharedCls.FaceId, CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt ("KaybetmeOrani"), SharedCls.PlayPackIndex, 2, ""));
 		}
 		yield return null;
 	}

@@ -59,8 +59,8 @@ public class ScoreCode : MonoBehaviour {
 		Listim [7].gameObject.name = "Item8";
 		Listim [8].gameObject.name = "Item9";
 		Listim [9].gameObject.name = "Item10";
-		StartCoroutine (GetUserScoreWeb (SharedCls.FaceId, (int)SharedCls.PlayPackIndex));
-		StartCoroutine (GetTopScoreWeb ((int)SharedCls.PlayPackIndex));
+		StartCoroutine (GetUserScoreWeb (SharedCls.FaceId, SharedCls.PlayPackIndex));
+		StartCoroutine (GetTopScoreWeb (SharedCls.PlayPackIndex));
 	}
 
 	void PhotoHandleResult(IResult result){
