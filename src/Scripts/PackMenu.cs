@@ -94,9 +94,9 @@ public class PackMenu : MonoBehaviour {
         else if (PlayerPrefs.GetInt("GirisKontrolFB") == 0)
         {
             StopAllCoroutines();            
-            GameObject gg = GameObject.Find("StoreGrp").gameObject;
-            gg.SetActive(false);
-            gg.SetActive(true);
+            GameObject Grp = GameObject.Find("StoreGrp").gameObject;
+            Grp.SetActive(false);
+            Grp.SetActive(true);
             GameObject.Find("StoreGrp").transform.FindChild("PopUpBg").gameObject.SetActive(true);
             GameObject.Find("StoreGrp").transform.FindChild("PopUp3").GetComponent<Animator>().enabled = true;
             GameObject.Find("StoreGrp").transform.FindChild("PopUp3").GetComponent<Animator>().Play("PopUpAnimasyon");
@@ -120,9 +120,9 @@ public class PackMenu : MonoBehaviour {
             {
                 StopAllCoroutines();
                 ObscuredPrefs.SetInt("FbIlkGiris", 1);                    
-                GameObject gg = GameObject.Find("StoreGrp").gameObject;
-                gg.SetActive(false);
-                gg.SetActive(true);
+                GameObject Grp = GameObject.Find("StoreGrp").gameObject;
+                Grp.SetActive(false);
+                Grp.SetActive(true);
                 GameObject.Find("StoreGrp").transform.FindChild("PopUpList").transform.FindChild("Ico Kol").GetComponent<Animator>().Play("Kol2");
                 GameObject.Find("StoreGrp").transform.FindChild("PopUpBg").gameObject.SetActive(true);
                 GameObject.Find("StoreGrp").transform.FindChild("PopUpList").GetComponent<Animator>().enabled = true;
@@ -591,17 +591,17 @@ public class PackMenu : MonoBehaviour {
     {        
         if (Facebook.Unity.FB.IsLoggedIn)
         {
-            GameObject GG = GameObject.Find("StoreGrp");
-            GG.SetActive(false);
-            GG.SetActive(true);
+            GameObject Grp = GameObject.Find("StoreGrp");
+            Grp.SetActive(false);
+            Grp.SetActive(true);
             GameObject.Find("StoreGrp").transform.FindChild("List").transform.localPosition = new Vector3(0, 0, 0);
             GameObject.Find("StoreGrp").transform.FindChild("List").FindChild("Code").GetComponent<ScoreCode>().SkorListGetir();
         }
         else if (PlayerPrefs.GetInt("GirisKontrolFB") == 0)
         {
-            GameObject GG = GameObject.Find("StoreGrp");
-            GG.SetActive(false);
-            GG.SetActive(true);
+            GameObject Grp = GameObject.Find("StoreGrp");
+            Grp.SetActive(false);
+            Grp.SetActive(true);
             GameObject.Find("StoreGrp").transform.FindChild("PopUpBg").gameObject.SetActive(true);
             GameObject.Find("StoreGrp").transform.FindChild("PopUp3").GetComponent<Animator>().enabled = true;
             GameObject.Find("StoreGrp").transform.FindChild("PopUp3").GetComponent<Animator>().Play("PopUpAnimasyon");

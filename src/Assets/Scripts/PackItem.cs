@@ -93,9 +93,9 @@ public class PackItem : MonoBehaviour
 		if(FB.IsLoggedIn)
 		{
 			
-			GameObject kontrol = GameObject.Find ("StoreGrp");
-			kontrol.active = false;
-			kontrol.active = true;
+			GameObject Grp = GameObject.Find ("StoreGrp");
+			Grp.active = false;
+			Grp.active = true;
 			
 			GameObject.Find("StoreGrp").transform.FindChild("List").transform.localPosition=new Vector3(0, 0, 0);
 			
@@ -106,9 +106,9 @@ public class PackItem : MonoBehaviour
 
 			if(PlayerPrefs.GetInt("GirisKontrolFB")==0)
 			{
-				GameObject kontrol = GameObject.Find ("StoreGrp");
-				kontrol.active = false;
-				kontrol.active = true;
+				GameObject Grp = GameObject.Find ("StoreGrp");
+				Grp.active = false;
+				Grp.active = true;
 				
 				GameObject.Find("StoreGrp").transform.FindChild("PopUpBg").gameObject.SetActive(true);
 				

@@ -1543,14 +1543,14 @@ public class GameCode : MonoBehaviour
         {
             lang = "B,C,D,F,G,H,J,K,L,M,N,P,Q,R,S,T,V,W,X,Y,Z";
         }
-        string[] LzB = lang.Split(',');
+        string[] Sessizler = lang.Split(',');
         for (int i = 0; i < 40; i++)
         {
             if (GameObject.Find("TopQTable").transform.FindChild("LBox" + (i + 1)).GetComponent<LBox>().OpenBox == false && GameObject.Find("TopQTable").transform.FindChild("LBox" + (i + 1)).GetComponent<LBox>().YellowBox == true)
             {
-                for (int i2 = 0; i2 < LzB.Length; i2++)
+                for (int i2 = 0; i2 < Sessizler.Length; i2++)
                 {
-                    if (GameObject.Find("TopQTable").transform.FindChild("LBox" + (i + 1)).GetComponent<LBox>().Text == LzB[i2])
+                    if (GameObject.Find("TopQTable").transform.FindChild("LBox" + (i + 1)).GetComponent<LBox>().Text == Sessizler[i2])
                     {
                         return true;
                     }
