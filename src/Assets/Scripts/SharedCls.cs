@@ -443,12 +443,11 @@ public class SharedCls
                         Arkadaslar = string.Empty;
                         foreach (Dictionary<string, object> item in list)
                         {
-                            Dictionary<string, string> profile = new Dictionary<string, string>();
-                            profile["id"] = (string)item["id"];
+                            string id = (string)item["id"];
 
-                            Arkadaslar = Arkadaslar + "," + profile["id"];
+                            Arkadaslar = Arkadaslar + "," + id;
 
-                             Debug.Log(profile["id"]);
+                             Debug.Log(id);
                        }
                     }
 
