@@ -242,6 +242,7 @@ public class EndTests : Round
         Assert.Equal(1500, ObscuredPrefs.GetInt("GemMoney"));
         Assert.Equal("2|3500|" + SharedCls.PlayPackQuestIndex + "|1:0", PlayerPrefs.GetString("PackData1"));
         Assert.Equal(2, PlayerPrefs.GetInt("RobotLevel"));
+        Assert.Equal("1/ 600", Txt("GameEnd/Middle/Item1/Title"));
     }
 
     [Fact]
@@ -268,6 +269,7 @@ public class EndTests : Round
     {
         PlayerPrefs.SetInt("RobotLevel", 3);
         PlayerPrefs.SetString("PackData1", "2|800|0|1:0");
+        ObscuredPrefs.SetInt("OynanmaSayisi", 700);
         StartRound();
         int quest = SharedCls.PlayPackQuestIndex;
         Cheat("kaybet");
@@ -275,11 +277,16 @@ public class EndTests : Round
         Assert.Equal("YOU LOST!", Txt("GameEnd/Top/Board/Txt"));
         Assert.Equal("3|800|0:" + quest + "|1:1", PlayerPrefs.GetString("PackData1"));
         Assert.Equal(2, Code.Robot.RobotLevel);
+        Assert.Equal(2, PlayerPrefs.GetInt("RobotLevel"));
+        Assert.Equal("701/ 600", Txt("GameEnd/Middle/Item1/Title"));
+        Player.Seconds(5);
+        Assert.Equal("$00", Txt("GameEnd/Middle/Item2/Value"));
     }
 
     [Fact]
     public void NextAsksForARatingOnceThenGoesStraightIntoTheNextRound()
     {
+        ObscuredPrefs.SetInt("RateGirisKontrol", 3);
         StartRound();
         Cheat("kaybet");
         Player.Seconds(2);
@@ -291,6 +298,7 @@ public class EndTests : Round
         Player.Frames(3);
         Assert.Equal("WheelPlay", Application.loadedLevelName);
         Assert.Equal(0, SharedCls.PackageScreenState);
+        Assert.Equal(5, ObscuredPrefs.GetInt("RateIstenilen"));
         Obj("Game/GameCode").GetComponent<GameCode>().BtnHome();
         Player.Frames(1);
         Assert.Equal("GirisEkran", Application.loadedLevelName);

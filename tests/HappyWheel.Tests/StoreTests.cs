@@ -100,6 +100,13 @@ public class FacebookTests : Game
         Assert.True(Obj(Pic + "Img").GetComponent<UnityEngine.UI.Image>().enabled);
         Menu.BtnFbLogin();
         Assert.Equal(22, Gem);
+
+        Store store = Obj("StoreGrp/Store").GetComponent<Store>();
+        store.BtnPopUp3Close();
+        Player.Seconds(0.2f);
+        store.BtnFace();
+        Player.Seconds(0.3f);
+        Assert.True(Obj("StoreGrp/PopUpBg").activeSelf);
     }
 
     [Fact]

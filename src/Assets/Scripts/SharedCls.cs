@@ -136,7 +136,7 @@ public class SharedCls
             String path = Application.dataPath + "/Resources/Question/" + FileName + ".txt";
             if (File.Exists(path))
             {
-                StreamReader line = new StreamReader(path);
+                using StreamReader line = new StreamReader(path);
                 PackFile = line.ReadToEnd();
             }
         }
@@ -251,7 +251,7 @@ public class SharedCls
             String path = Application.dataPath + "/Resources/Lang/" + Lang + ".txt";
             if (File.Exists(path))
             {
-                StreamReader line = new StreamReader(path);
+                using StreamReader line = new StreamReader(path);
                 LangFile = line.ReadToEnd();
             }
         }

@@ -27,6 +27,7 @@ public class Store: MonoBehaviour {
 	public string BackScreen = string.Empty;
 
 	Color Renk;
+	Coroutine BgKapatCo;
 	void Awake() {
 		if (SharedCls.Store == null) {
 			SharedCls.Store = GameObject.Find("StoreGrp");
@@ -464,7 +465,7 @@ public class Store: MonoBehaviour {
 	}
 	
 	public void BtnFace() {
-		StopCoroutine(BgKapat());
+		if (BgKapatCo != null) StopCoroutine(BgKapatCo);
 		GameObject.Find("StoreGrp").transform.FindChild("PopUpBg").gameObject.SetActive(true);
 
 		GameObject.Find("StoreGrp").transform.FindChild("PopUp3").GetComponent<Animator>().enabled = true;
@@ -473,11 +474,11 @@ public class Store: MonoBehaviour {
 		if (Facebook.Unity.FB.IsInitialized) {
 			SharedCls.FBLogin();
 			GameObject.Find("StoreGrp").transform.FindChild("PopUp3").GetComponent<Animator>().Play("PopUpAnimasyon2");
-			StartCoroutine(BgKapat());
+			BgKapatCo = StartCoroutine(BgKapat());
 		} else {
 			SharedCls.FaceInit();
 			GameObject.Find("StoreGrp").transform.FindChild("PopUp3").GetComponent<Animator>().Play("PopUpAnimasyon2");
-			StartCoroutine(BgKapat());
+			BgKapatCo = StartCoroutine(BgKapat());
 		}
 	}
 	
@@ -487,6 +488,6 @@ public class Store: MonoBehaviour {
 	}
 	public void BtnPopUp3Close() {
 		GameObject.Find("StoreGrp").transform.FindChild("PopUp3").GetComponent<Animator>().Play("PopUpAnimasyon2");
-		StartCoroutine(BgKapat());
+		BgKapatCo = StartCoroutine(BgKapat());
 	}
 }

@@ -60,7 +60,7 @@ public class GameCode : MonoBehaviour
     void Start()
     {
         Canvas = GameObject.Find("Game");
-        if (ObscuredPrefs.HasKey("RateIstenilen") == true)
+        if (ObscuredPrefs.HasKey("RateIstenilen") == false)
         {
             ObscuredPrefs.SetInt("RateIstenilen", 3);
         }
@@ -896,7 +896,7 @@ public class GameCode : MonoBehaviour
                 }
                 GameObject.Find("GameEnd").transform.FindChild("Top").FindChild("Board").FindChild("Txt").GetComponent<Text>().text = "" + SharedCls.LangStr[21];
 
-                GameObject.Find("GameEnd").transform.FindChild("Middle").FindChild("Item1").FindChild("Title").GetComponent<Text>().text = ObscuredPrefs.GetInt("OynanmaSayisi").ToString() + "/ 1800";
+                GameObject.Find("GameEnd").transform.FindChild("Middle").FindChild("Item1").FindChild("Title").GetComponent<Text>().text = ObscuredPrefs.GetInt("OynanmaSayisi").ToString() + "/ 600";
                 GameObject.Find("GameEnd").transform.FindChild("Middle").FindChild("GemBar").FindChild("Progress").GetComponent<Image>().fillAmount = 0;
                 GameObject.Find("GameEnd").GetComponent<Animator>().Play("GameEnd");
                 string TmpPackData = string.Empty;
@@ -941,7 +941,7 @@ public class GameCode : MonoBehaviour
             {
                 ObscuredPrefs.SetInt("KaybetmeOrani", ObscuredPrefs.GetInt("KaybetmeOrani") + 1);
                 GameObject.Find("GameEnd").transform.FindChild("Top").FindChild("Board").FindChild("Txt").GetComponent<Text>().text = "" + SharedCls.LangStr[28];
-                GameObject.Find("GameEnd").transform.FindChild("Middle").FindChild("Item1").FindChild("Title").GetComponent<Text>().text = ObscuredPrefs.GetInt("OynanmaSayisi").ToString() + "/ 1800";
+                GameObject.Find("GameEnd").transform.FindChild("Middle").FindChild("Item1").FindChild("Title").GetComponent<Text>().text = ObscuredPrefs.GetInt("OynanmaSayisi").ToString() + "/ 600";
                 GameObject.Find("GameEnd").transform.FindChild("Middle").FindChild("GemBar").FindChild("Progress").GetComponent<Image>().fillAmount = SharedCls.GemMoney / 3000f;
                 GameObject.Find("GameEnd").GetComponent<Animator>().Play("GameEnd");
 
@@ -970,6 +970,7 @@ public class GameCode : MonoBehaviour
                 if (Robot.RobotLevel > 1)
                 {
                     Robot.RobotLevel--;
+                    PlayerPrefs.SetInt("RobotLevel", Robot.RobotLevel);
                 }
 
                 if (SharedCls.FaceId != string.Empty)
@@ -988,7 +989,7 @@ public class GameCode : MonoBehaviour
     IEnumerator TotalMoneyAnim(bool Kazandim)
     {
 
-        float OlmasiGerekenKonum = ObscuredPrefs.GetInt("OynanmaSayisi") / 600f;
+        float OlmasiGerekenKonum = Mathf.Clamp01(ObscuredPrefs.GetInt("OynanmaSayisi") / 600f);
         while (OlmasiGerekenKonum != GameObject.Find("GameEnd").transform.FindChild("Middle").FindChild("Item1").FindChild("ImgDoluBar").GetComponent<Image>().fillAmount)
         {
             GameObject.Find("GameEnd").transform.FindChild("Middle").FindChild("Item1").FindChild("ImgDoluBar").GetComponent<Image>().fillAmount += .001f;
