@@ -305,6 +305,22 @@ public class EndTests : Round
     }
 
     [Fact]
+    public void HomeAfterTheRatePopupIsClosedLeavesTheEndScreen()
+    {
+        ObscuredPrefs.SetInt("RateGirisKontrol", 5);
+        ObscuredPrefs.SetInt("RateIstenilen", 5);
+        StartRound();
+        Cheat("kaybet");
+        Player.Seconds(2);
+        Code.BtnHome();
+        Assert.Equal("PopUpGel", State("Game/RatePopUp"));
+        Code.BtnPopUp2Close();
+        Code.BtnHome();
+        Player.Frames(1);
+        Assert.Equal("GirisEkran", Application.loadedLevelName);
+    }
+
+    [Fact]
     public void OpenRatesCountTheOpenedConsonantsAndVowels()
     {
         StartRound();

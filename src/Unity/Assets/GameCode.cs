@@ -1087,6 +1087,7 @@ public class GameCode : MonoBehaviour
             if (ObscuredPrefs.GetInt("RateGirisKontrol") == ObscuredPrefs.GetInt("RateIstenilen"))
             {
                 ObscuredPrefs.SetInt("RateIstenilen", 5);
+                ObscuredPrefs.SetInt("RateGirisKontrol", ObscuredPrefs.GetInt("RateGirisKontrol") + 1);
                 PopUpGel(Canvas.transform.FindChild("RatePopUp").gameObject);
             }
             else
@@ -1116,6 +1117,7 @@ public class GameCode : MonoBehaviour
                 if (ObscuredPrefs.GetInt("RateGirisKontrol") == ObscuredPrefs.GetInt("RateIstenilen"))
                 {
                     ObscuredPrefs.SetInt("RateIstenilen", 5);
+                    ObscuredPrefs.SetInt("RateGirisKontrol", ObscuredPrefs.GetInt("RateGirisKontrol") + 1);
                     PopUpGel(Canvas.transform.FindChild("RatePopUp").gameObject);
                 }
                 else
