@@ -22,15 +22,20 @@ public class RuleTests : Game
     [Fact]
     public void NoQuestionOnceEveryQuestionOfThePackIsPlayed()
     {
-        SharedCls.PlayPackIndex = 1;
-        SharedCls.GetPackOneQuest();
-        Assert.Contains("|", SharedCls.PlayPackQuest);
-        int count = ((TextAsset)Resources.Load("Question/PACKENG1", typeof(TextAsset))).text.Split('\n').Length;
-        List<string> played = new List<string>();
-        for (int i = 0; i < count; i++) played.Add(i.ToString());
-        SharedCls.PlayPackData = count + "|0|" + string.Join(":", played) + "|0:0";
-        SharedCls.GetPackOneQuest();
-        Assert.Equal(string.Empty, SharedCls.PlayPackQuest);
+        const int MaxQuest = 50; // PackMenu.SetPackItem gives each pack 50 questions
+        for (int pack = 1; pack <= 12; pack++)
+        {
+            SharedCls.PlayPackIndex = pack;
+            List<string> played = new List<string>();
+            for (int i = 0; i < MaxQuest - 1; i++) played.Add(i.ToString());
+            SharedCls.PlayPackData = (MaxQuest - 1) + "|0|" + string.Join(":", played) + "|0:0";
+            SharedCls.GetPackOneQuest();
+            Assert.Contains("|", SharedCls.PlayPackQuest);
+            played.Add((MaxQuest - 1).ToString());
+            SharedCls.PlayPackData = MaxQuest + "|0|" + string.Join(":", played) + "|0:0";
+            SharedCls.GetPackOneQuest();
+            Assert.Equal(string.Empty, SharedCls.PlayPackQuest);
+        }
     }
 
     [Fact]
